@@ -44,9 +44,11 @@ public class Level_Screen : MonoBehaviour {
 
     void level_selected() {
         if (Game_Manager.isLoadingADShow) {
-            // Assumes an active object named by next_level already exists, or Find returns null
-            // and this throws.
-            GameObject.Find(Game_Manager.next_level).SetActive(true);
+            // Searches _levels, since GameObject.Find skips the inactive object this switches on.
+            foreach (GameObject level in _levels) {
+                if (level.name == Game_Manager.next_level)
+                    level.SetActive(true);
+            }
         }
     }
 

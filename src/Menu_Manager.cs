@@ -18,7 +18,7 @@ public class Menu_Manager : MonoBehaviour {
 
     public Dropdown quality_dropdown;
 
-    int current_quality_value;
+    int current_quality_value = -1;
     bool isClickable;
 
     /// <summary>
@@ -66,8 +66,8 @@ public class Menu_Manager : MonoBehaviour {
         //applovin
         show_NativeSmall();
 
-        // current_quality_value starts at 0, so the stored quality is applied whenever the
-        // engine's level is not 0; at level 0 the dropdown is left alone.
+        // current_quality_value starts at -1, below every level, so the stored quality is always
+        // applied and shown on the dropdown.
         if (current_quality_value != QualitySettings.GetQualityLevel()) {
             QualitySettings.SetQualityLevel(data_utility.instance.quality_value);
             current_quality_value = data_utility.instance.quality_value;

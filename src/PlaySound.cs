@@ -62,8 +62,6 @@ public class PlaySound : MonoBehaviour {
     public void BgMusicCheck() {
         if (data_utility.instance.music == 1) {
             for (int i = 0; i < awakeAudioSources.Length; i++) {
-                // Play skips empty slots, but the pause branch below does not, so an empty slot
-                // throws when music is off.
                 if (awakeAudioSources[i]) {
                     awakeAudioSources[i].Play();
                 }
@@ -71,7 +69,9 @@ public class PlaySound : MonoBehaviour {
         }
         else {
             for (int i = 0; i < awakeAudioSources.Length; i++) {
-                awakeAudioSources[i].Pause();
+                if (awakeAudioSources[i]) {
+                    awakeAudioSources[i].Pause();
+                }
             }
         }
     }
@@ -86,14 +86,18 @@ public class PlaySound : MonoBehaviour {
         }
         else {
             for (int i = 0; i < awakeSoundSources.Length; i++) {
-                awakeSoundSources[i].Pause();
+                if (awakeSoundSources[i]) {
+                    awakeSoundSources[i].Pause();
+                }
             }
         }
     }
 
     public void PauseBgMusic() {
         for (int i = 0; i < awakeAudioSources.Length; i++) {
-            awakeAudioSources[i].Pause();
+            if (awakeAudioSources[i]) {
+                awakeAudioSources[i].Pause();
+            }
         }
     }
 

@@ -161,6 +161,7 @@ public class Jobs {
         Game_Manager.isLoadingADShow = true;
         Game_Manager.next_level = "Level3";
         Program.Build(data);
+        Program.scene["Level3"].SetActive(false);
         Assert.DoesNotContain("error", Play("wait 1", "click Menu play", "wait 1"));
         Assert.True(On("Level3"));
     }
@@ -232,6 +233,14 @@ public class Jobs {
         data_utility.instance.sound = 0;
         Assert.Equal("", Heard(all));
         Assert.Equal(0, Part<AudioSource>("Sound").volume);
+
+        data_utility.instance.music = 0;
+        sound.awakeAudioSources = new[] { Part<AudioSource>("Music"), null };
+        sound.awakeSoundSources = new[] { ambience, null };
+        sound.BgMusicCheck();
+        sound.soundCheck();
+        sound.PauseBgMusic();
+        Assert.False(Part<AudioSource>("Music").isPlaying || ambience.isPlaying);
     }
 
     [Fact]
